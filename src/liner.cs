@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Moves this object from where targetpositon was when enabled toward where it is now, over `time`
+/// Moves this object from where it was when enabled toward where targetpositon is now, over `time`
 /// seconds.
 /// </summary>
 public class Liner : MonoBehaviour {
@@ -32,7 +32,7 @@ public class Liner : MonoBehaviour {
 			return;
 		}
 		startTime = Time.timeSinceLevelLoad;
-		startPosition = targetpositon.transform.position;
+		startPosition = this.transform.position;
 	}
 	// Update is called once per frame
 	void Update () {
