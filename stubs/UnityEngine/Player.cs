@@ -14,18 +14,14 @@ namespace UnityEngine {
         internal static readonly List<(MonoBehaviour owner, IEnumerator routine, float due)> routines = new();
         public static IReadOnlyList<GameObject> objects => GameObject.scene;
 
-        /// <summary>Starts the player afresh; scene 0 loads at the first frame.</summary>
+        /// <summary>Starts the player afresh; scene 0 loads at the first frame, which clears what an earlier one left.</summary>
         public static void Boot(params (string name, Action build)[] scenes) {
-            GameObject.scene.ToList().ForEach(Object.Destroy);
-            invokes.Clear();
-            routines.Clear();
             PlayerPrefs.ints.Clear();
             Time.timeScale = 1f;
             Time.clock = 0f;
             QualitySettings.level = 0;
             Screen.fullScreen = false;
             Application.quitRequested = false;
-            Input.Clear();
             buildList = scenes;
             Application.LoadLevel(0);
         }
