@@ -101,8 +101,10 @@ public class ImageAnimation : MonoBehaviour
     }
 
     public void Inter() {
-        // Pushes count past SetImage.Length so tachImage takes the wrap branch and returns to the
-        // first image, unless a move is already under way.
+        // Ends a move under way, then pushes count past SetImage.Length so tachImage takes the wrap
+        // branch and returns to the first image.
+        CancelInvoke("timerstop");
+        flg = false;
         count += SetImage.Length+1;
         tachImage();
     }

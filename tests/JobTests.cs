@@ -115,6 +115,10 @@ public class JobTests {
         Near(new Vector3(0, 100, -180), panel.localPosition, 3f);
         Do("click SelectController.OnButton1", "click SelectController.OnButton1Return", "wait 1");
         Assert.True(panel.localPosition == Vector3.zero);
+        Do("tap Image0", "wait 0.1", "click SelectController.OnButton1", "key Escape", "wait 1");
+        Assert.True(panel.localPosition == Vector3.zero);
+        Do("tap Image0", "wait 1");
+        Near(new Vector3(0, 100, -180), panel.localPosition, 3f);
     }
 
     [Fact]

@@ -81,6 +81,7 @@ namespace UnityEngine {
     public class MonoBehaviour : Behaviour {
         internal bool started;
         public void Invoke(string methodName, float time) => Player.invokes.Add((this, methodName, Time.clock + time));
+        public void CancelInvoke(string methodName) => Player.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
         public void StartCoroutine(IEnumerator routine) => Player.Step(this, routine);
     }
 
