@@ -51,7 +51,7 @@ public class ImageAnimation : MonoBehaviour
             // Image i is placed at (0, i*setYpos, i*setZpos); with the defaults image 2 lands at
             // (0, -560, 1000).
             objArr[i] = new GameObject("Image" + i.ToString());
-            var rectTransform = objArr[i].AddComponent<CanvasRenderer>();
+            objArr[i].AddComponent<CanvasRenderer>();
             var uiImage = objArr[i].AddComponent<RawImage>();
             uiImage.texture = this.SetImage[i];
             objArr[i].GetComponent<RawImage>().SetNativeSize();
