@@ -14,11 +14,11 @@ public class TargetChaser : MonoBehaviour {
 	// Update is called once per frame
 	void Start(){
 		lin = GetComponent<Liner>();
-		StartCoroutine(che ());
+		StartCoroutine(chase ());
 	}
 	void Update () {
-		foreach (Touch wassin in Input.touches) {
-			switch (wassin.phase) {
+		foreach (Touch touch in Input.touches) {
+			switch (touch.phase) {
 			case TouchPhase.Moved:
 			case TouchPhase.Stationary:
 				lin.enabled = true;
@@ -33,7 +33,7 @@ public class TargetChaser : MonoBehaviour {
 		}
 	
 	}
-	IEnumerator che(){
+	IEnumerator chase(){
 		while (true) {
 			yield return new WaitForSeconds(delay);
 			lin.enabled = true;
