@@ -43,21 +43,21 @@ public class ButtonColorKeep : MonoBehaviour {
         ChengeColor(button[4]);
     }
     private void ChengeColor(Button ButtonBase) {
-        ColorBlock Dai;
+        ColorBlock colorBlock;
         // ColorBlock is a struct, so the edited copy has to be assigned back to take effect.
-        Dai = ButtonBase.colors;
-        Dai.normalColor = KeepColor;
-        Dai.highlightedColor = KeepColor;
-        ButtonBase.colors = Dai;
+        colorBlock = ButtonBase.colors;
+        colorBlock.normalColor = KeepColor;
+        colorBlock.highlightedColor = KeepColor;
+        ButtonBase.colors = colorBlock;
 
     }
 
     private void RChengeColor(Button ButtonBase) {
-        ColorBlock Dai;
-        Dai = ButtonBase.colors;
-        Dai.normalColor = DefaultColorNomal;
-        Dai.highlightedColor = DefaultColorHi;
-        ButtonBase.colors = Dai;
+        ColorBlock colorBlock;
+        colorBlock = ButtonBase.colors;
+        colorBlock.normalColor = DefaultColorNomal;
+        colorBlock.highlightedColor = DefaultColorHi;
+        ButtonBase.colors = colorBlock;
     }
     private void AllResetButtonColor() {
         for (int count = 0; count < button.Length; count++) {
