@@ -49,7 +49,7 @@ public class Liner : MonoBehaviour {
 		float rate = diff / time;
 		this.transform.position = Vector3.Lerp(startPosition, endPosition, rate);
 	}
-	IEnumerator wh()
+	IEnumerator followTarget()
 	{
 		while(true)
 		{
