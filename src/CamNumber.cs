@@ -11,6 +11,6 @@ public class CamNumber : MonoBehaviour {
 	void Update () {
 
         // Turns this object toward the main camera every frame.
-        this.transform.LookAt(this.camtrans.transform);
+        this.transform.LookAt(this.camtrans);
 	}
 }
