@@ -9,7 +9,7 @@ using N = System.Numerics;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>Drives the example's scenes with its own commands, as a user would, then reads what the scripts did.</summary>
-public class JobTests {
+public class SceneTests {
     static readonly string[] Dances = { "Katase", "Kandera", "Awaji", "Ueno", "Ichiya" };
 
     static void Do(params string[] commands) { foreach (string c in commands) Assert.Equal("", Program.Run(c)); }
